@@ -1,0 +1,63 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine keeps static state: one test at a time, each from a fresh engine.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the start as a player does and reads what the screen holds.
+/// </summary>
+static class Play {
+
+    public static void Boot(bool android = false, params string[] lines)
+    {
+        Program.Boot(android);
+        Act(lines);
+    }
+
+    public static void Act(params string[] lines)
+    {
+        foreach (var line in lines)
+        {
+            Program.Act(line);
+        }
+    }
+
+    /// <summary>
+    /// From the menu through mode and level selection and the loading scene into a running match,
+    /// with the level saved as the highest unlocked one, so level selection picks it.
+    /// </summary>
+    public static void Match(int mode = 0, int level = 0, bool android = false)
+    {
+        Boot(android);
+        PlayerPrefs.SetInt(mode == 0 ? "UnderWaterLevel" : "WhirlPoolLevel", level);
+        Act("MainMenu.ControlsHandling Play", "ModeSelection.ModeSelect " + mode, "ModeSelection.ControlsHandling Select",
+            "LevelSelection.ControlsHandling Select", "wait 0.1");
+    }
+
+    public static GameObject Get(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    public static bool Shown(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    public static T Of<T>(string name)
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    public static string Sprite(string name)
+    {
+        return Of<UnityEngine.UI.Image>(name).sprite.name;
+    }
+
+    public static bool Panel(int index)
+    {
+        return Get("Dialogues").transform.GetChild(index).gameObject.activeSelf;
+    }
+}
