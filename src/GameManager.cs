@@ -408,6 +408,8 @@ public class GameManager : MonoBehaviour {
     }
     public void RewardedPanel()
     {
+        // This is the death offer, so skipping it (CancelVideo) ends the level in FailureToShow.
+        reward_time = 1;
         if (DataStorage.current_mode == 1)
         {
             DataStorage.arena_rotate = false;

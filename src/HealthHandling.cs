@@ -17,6 +17,10 @@ public class HealthHandling : MonoBehaviour {
     {
         if (collision.gameObject.tag == "AICar")
         {
+            // The rider's hit animation takes the side the AI car stands on, seen from this car:
+            // 1 ahead, 2 behind, 3 right, 4 left.
+            Vector3 side = transform.InverseTransformPoint(collision.transform.position);
+            GetComponent<PlayerCollisionAnimation>().PlayerAnimationPlay(side.z * side.z >= side.x * side.x ? (side.z > 0 ? 1 : 2) : (side.x > 0 ? 3 : 4));
             // The player loses health by the enemy's speed while the enemy loses it by the
             // player's, so hitting head-on at speed pays off.
             player_health.PlayerHealthChange(collision.gameObject.GetComponent<Rigidbody>().velocity.magnitude);

@@ -35,15 +35,16 @@ public class VehicleControl : MonoBehaviour {
 		if(vc != null) {
 			vc.throttleInput = velocity;
 			
-			// Input choice 0 is buttons, 1 is the steering wheel and 2 is tilt. Any other value
-			// leaves the last steer input in place.
+			// Input choice 0 is buttons, 1 is tilt and 2 is the steering wheel, as
+			// GameManager.ControlSwitching lays them out. Any other value leaves the last steer
+			// input in place.
 			if(input_choice == 0) {
 				vc.steerInput = steer_value;
 			} else if(input_choice == 1) {
-				vc.steerInput = steer_wheel.GetClampedValue();
-			} else if(input_choice == 2) {
 				// The sideways tilt is multiplied by 5 before use as steer input.
 				vc.steerInput = Input.acceleration.x*5;
+			} else if(input_choice == 2) {
+				vc.steerInput = steer_wheel.GetClampedValue();
 			}
 		}
 	}

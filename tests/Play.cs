@@ -28,10 +28,11 @@ static class Play {
     /// From the menu through mode and level selection and the loading scene into a running match,
     /// with the level saved as the highest unlocked one, so level selection picks it.
     /// </summary>
-    public static void Match(int mode = 0, int level = 0, bool android = false)
+    public static void Match(int mode = 0, int level = 0, bool android = false, int style = 0)
     {
         Boot(android);
         PlayerPrefs.SetInt(mode == 0 ? "UnderWaterLevel" : "WhirlPoolLevel", level);
+        PlayerPrefs.SetInt("SteeringSelection", style);
         Act("MainMenu.ControlsHandling Play", "ModeSelection.ModeSelect " + mode, "ModeSelection.ControlsHandling Select",
             "LevelSelection.ControlsHandling Select", "wait 0.1");
     }
