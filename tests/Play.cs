@@ -57,6 +57,14 @@ static class Play {
         return Of<UnityEngine.UI.Image>(name).sprite.name;
     }
 
+    /// <summary>
+    /// Child 1 of a level box is its lock overlay.
+    /// </summary>
+    public static bool Locked(string box)
+    {
+        return Get(box).transform.GetChild(1).gameObject.activeSelf;
+    }
+
     public static bool Panel(int index)
     {
         return Get("Dialogues").transform.GetChild(index).gameObject.activeSelf;
