@@ -172,7 +172,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Transform parent { get; private set; }
-        public int childCount { get { return children.Count; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Transform GetChild(int index)
