@@ -7,11 +7,6 @@ using Xunit;
 public class MatchTests {
 
     #region helpers
-    static void DefeatAll()
-    {
-        Play.Act("ram 0 100 0", "ram 1 100 0", "ram 2 100 0", "ram 3 100 0");
-    }
-
     static float Yaw(string name)
     {
         return Play.Get(name).transform.forward.x;
@@ -157,7 +152,7 @@ public class MatchTests {
     {
         Play.Match(mode, level);
         PlayerPrefs.SetInt(mode == 0 ? "UnderWaterLevel" : "WhirlPoolLevel", unlocked);
-        DefeatAll();
+        Play.DefeatAll();
         Play.Act("wait 2");
         Assert.Equal((underwater, whirlpool), (DataStorage.UnderWaterLevel(), DataStorage.WhirlPoolLevel()));
         Assert.Equal((level != 9, level == 9, rating), (Play.Panel(4), Play.Panel(6), Play.Panel(5)));
@@ -168,7 +163,7 @@ public class MatchTests {
     {
         Play.Match(level: 6);
         DataStorage.Rating(1);
-        DefeatAll();
+        Play.DefeatAll();
         Assert.False(Play.Panel(5));
     }
 
@@ -224,7 +219,7 @@ public class MatchTests {
     public void PauseMenuLinksAndScenes()
     {
         Play.Match(level: 3);
-        DefeatAll();
+        Play.DefeatAll();
         Play.Act("wait 2", "GameManager.ControlsHandling Ad");
         Assert.Equal((false, "https://play.google.com/store/apps/details?id=com.example.game4"), (Play.Panel(7), Application.opened_url));
         Play.Act("GameManager.ControlsHandling Next");
@@ -248,7 +243,7 @@ public class MatchTests {
         Assert.Equal((false, true), (Play.Shown("Medal2"), Play.Shown("Medal1")));
         Play.Act("wait 59.9");
         Assert.False(Play.Shown("Medal1"));
-        DefeatAll();
+        Play.DefeatAll();
         Assert.Equal(("02:00", true, false), (Play.Of<Text>("EndTime").text, Play.Shown("EndMedal0"), Play.Shown("EndMedal1")));
     }
 

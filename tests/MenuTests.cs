@@ -127,7 +127,8 @@ public class MenuTests {
             "ModeSelection.ControlsHandling Select", "LevelSelection.ControlsHandling Select", "wait 0.05");
         Assert.Equal((0.5f, 0.5f), (Play.Of<SoundManager>("EventHandling").music_slider.value, Play.Of<AudioSource>("Music").volume));
         Assert.True(Play.Shown("TiltButtons"));
-        Play.Act("ram 0 100 0", "ram 1 100 0", "ram 2 100 0", "ram 3 100 0", "wait 2", "GameManager.ControlsHandling Rate", "GameManager.ControlsHandling Home",
+        Play.DefeatAll();
+        Play.Act("wait 2", "GameManager.ControlsHandling Rate", "GameManager.ControlsHandling Home",
             "MainMenu.ControlsHandling Play", "ModeSelection.ControlsHandling Select");
         Assert.Equal(("level1_pressed", false), (Play.Sprite("Box1"), Play.Locked("Box1")));
         Assert.Equal(1, DataStorage.Rating());

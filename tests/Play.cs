@@ -37,6 +37,14 @@ static class Play {
             "LevelSelection.ControlsHandling Select", "wait 0.1");
     }
 
+    /// <summary>
+    /// Rams each AI car hard enough to take it out of the match, which wins the level.
+    /// </summary>
+    public static void DefeatAll()
+    {
+        Act("ram 0 100 0", "ram 1 100 0", "ram 2 100 0", "ram 3 100 0");
+    }
+
     public static GameObject Get(string name)
     {
         return GameObject.Find(name);
