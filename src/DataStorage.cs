@@ -52,6 +52,7 @@ public class DataStorage : MonoBehaviour {
     public static void Rating(int value) { PlayerPrefs.SetInt("Rating", value); }
 
     public static int PopUp() { return PlayerPrefs.GetInt("PopUp", 0); }
+    public static void PopUp(int value) { PlayerPrefs.SetInt("PopUp", value); }
 
     public static float BestTime(int level) { return PlayerPrefs.GetFloat("BestTime" + level, 0); }
     #endregion

@@ -186,6 +186,7 @@ public class GameManager : MonoBehaviour {
         else if (name == "Ad")
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game4");
+            DataStorage.PopUp(1);
             dialogues.transform.GetChild(7).gameObject.SetActive(false);
         }
         else if (name == "AdCross")
