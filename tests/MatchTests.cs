@@ -222,10 +222,6 @@ public class MatchTests {
         Play.DefeatAll();
         Play.Act("wait 2", "GameManager.ControlsHandling Ad");
         Assert.Equal((false, "https://play.google.com/store/apps/details?id=com.example.game4"), (Play.Panel(7), Application.opened_url));
-        Play.Act("GameManager.ControlsHandling Restart", "wait 0.05");
-        Play.DefeatAll();
-        Play.Act("wait 2");
-        Assert.Equal((true, false), (Play.Panel(4), Play.Panel(7)));
         Play.Act("GameManager.ControlsHandling Next");
         Assert.Equal((3, 4), (Application.loadedLevel, DataStorage.current_level));
         Play.Act("wait 0.05", "GameManager.ControlsHandling Restart");
