@@ -445,7 +445,7 @@ public class GameManager : MonoBehaviour {
     }
     #endregion end of video handling
 
-    #region try zse
+    #region freezing the cars
     /// <summary>
     /// Making the AI rigidbodies kinematic freezes them in place; the player car uses the physics
     /// package's own pause flag.
@@ -462,5 +462,5 @@ public class GameManager : MonoBehaviour {
         }
         player.GetComponent<EVP.RigidbodyPause>().pause = value;
     }
-    #endregion try zse
+    #endregion end of freezing the cars
 }
