@@ -33,7 +33,7 @@ public class TimeSystem : MonoBehaviour {
 	void Update() {
 
 		if(check) {
-			time = time + Time.deltaTime;;
+			time = time + Time.deltaTime;
 			float minutes = time/60;
 			int wholeMinutes = (int)minutes;
 			float seconds = time%60;
@@ -41,7 +41,7 @@ public class TimeSystem : MonoBehaviour {
 			
 
 			timeFormat = string.Format("{0:00}:{1:00}",wholeMinutes,wholeSeconds);
-			timer.text = ""+timeFormat;
+			timer.text = timeFormat;
 
 			// These are whole 30-second blocks and whole minutes. For level 0, a player at 30s
 			// drops to two medals and at 60s to one. For level 1, the drops come at 60s and 120s.
@@ -71,7 +71,7 @@ public class TimeSystem : MonoBehaviour {
 		int wholeSeconds = (int)seconds;
 		
 		timeFormat = string.Format("{0:00}:{1:00}",wholeMinutes,wholeSeconds);
-		game_over_time.text = ""+timeFormat;
+		game_over_time.text = timeFormat;
 		
 		float previous_time = DataStorage.BestTime(DataStorage.current_level);
 	}
