@@ -69,7 +69,7 @@ public class VehicleControl : MonoBehaviour {
 				audio_source.pitch = 1;
 			}
 		}
-		Debug.Log(( value + "  1    " +is_game_over));
+		Debug.Log(value + "  1    " +is_game_over);
 	}
 
 	/// <summary>
