@@ -90,6 +90,6 @@ public class VehicleControl : MonoBehaviour {
 	/// This clears the rotation only. The position is kept.
 	/// </summary>
 	public void Reset() {
-		player.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+		player.transform.rotation = Quaternion.Euler(Vector3.zero);
 	}
 }
