@@ -55,7 +55,3 @@ namespace GoogleMobileAds.Api
         }
     }
 }
-
-namespace GoogleMobileAds
-{
-}
