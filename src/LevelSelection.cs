@@ -231,17 +231,17 @@ public class LevelSelection : MonoBehaviour {
     /// <summary>
     /// Child 1 of each box is its lock overlay.
     /// </summary>
-    void LockCheck(int temp, int level)
+    void LockCheck(int level, int box)
     {
-        if (level_range >= temp)
+        if (level_range >= level)
         {
 
-            levels[level].transform.GetChild(1).gameObject.SetActive(false);
+            levels[box].transform.GetChild(1).gameObject.SetActive(false);
         }
         else
         {
 
-            levels[level].transform.GetChild(1).gameObject.SetActive(true);
+            levels[box].transform.GetChild(1).gameObject.SetActive(true);
         }
     }
 
